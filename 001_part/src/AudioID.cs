@@ -1,0 +1,6 @@
+public enum AudioID
+{
+    Acceleration,
+    Break,
+    Honk
+}

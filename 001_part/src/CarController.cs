@@ -1,0 +1,26 @@
+using UnityEngine;
+
+/// <summary>
+/// Casts a ray down from each wheel every physics step; a wheel whose hit has a collider is on
+/// the ground.
+/// </summary>
+public class CarController : MonoBehaviour
+{
+    [System.Serializable]
+    public class Wheel
+    {
+        public Transform wheel;
+        public RaycastHit hit;
+    }
+
+    public Wheel[] wheels;
+    [SerializeField] float rayLength;
+
+    void FixedUpdate()
+    {
+        for (int i = 0; i < wheels.Length; i++)
+        {
+            Physics.Raycast(wheels[i].wheel.position, -wheels[i].wheel.up, out wheels[i].hit, rayLength);
+        }
+    }
+}

@@ -1,0 +1,5 @@
+public enum CustomLogType
+{
+    info,
+    failure
+}

@@ -1,0 +1,8 @@
+public enum InputID
+{
+    Horizontal,
+    Acceleration,
+    Break,
+    Honk,
+    RespawnButton
+}

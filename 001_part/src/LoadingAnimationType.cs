@@ -1,0 +1,6 @@
+public enum LoadingAnimationType
+{
+    fade,
+    slideToLeft,
+    slideToRight
+}

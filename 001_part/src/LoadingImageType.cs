@@ -1,0 +1,5 @@
+public enum LoadingImageType
+{
+    bar,
+    icon
+}

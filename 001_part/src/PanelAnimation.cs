@@ -1,0 +1,5 @@
+public enum PanelAnimation
+{
+    setActive,
+    doScale
+}

@@ -1,0 +1,7 @@
+public enum PanelID
+{
+    Pause,
+    Settings,
+    Victory,
+    Defeat
+}

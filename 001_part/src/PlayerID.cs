@@ -1,0 +1,5 @@
+public enum PlayerID
+{
+    P1,
+    P2
+}

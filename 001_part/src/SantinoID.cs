@@ -1,0 +1,5 @@
+public enum SantinoID
+{
+    Santino1,
+    Santino2
+}

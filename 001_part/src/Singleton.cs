@@ -1,0 +1,22 @@
+using UnityEngine;
+
+/// <summary>
+/// Keeps the one instance of T in the scene in Instance, from its Awake until its OnDestroy.
+/// </summary>
+public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
+{
+    public static T Instance { get; private set; }
+
+    protected virtual void Awake()
+    {
+        Instance = this as T;
+    }
+
+    protected virtual void OnDestroy()
+    {
+        if (Instance == this as T)
+        {
+            Instance = null;
+        }
+    }
+}
