@@ -33,7 +33,7 @@ public static class Scenes
     {
         MainScene scene = new MainScene();
         LayerMask.layers["Radice"] = 8;
-        Serialized.Set(new GameObject("GameSettings").AddComponent<GameManager_GameSettings>(), "baseSpeedMax", 90f, "steeringSpeed", 2f, "accelerationForce", 10f, "decelerationForce", 5f, "hitDecelerationForce", 72f, "reverseMaxKmH", 18f, "steeringWheelSpeed", 180f, "maxSteeringWheelRotation", 90f);
+        Serialized.Set(new GameObject("GameSettings").AddComponent<GameManager_GameSettings>(), "baseSpeedMax", 90f, "steeringSpeed", 2f, "accelerationForce", 10f, "decelerationForce", 5f, "hitDecelerationForce", 72f, "breakForce", 20f, "reverseMaxKmH", 18f, "steeringWheelSpeed", 180f, "maxSteeringWheelRotation", 90f);
 
         GameObject audio = new GameObject("Audio");
         AudioManager audioManager = audio.AddComponent<AudioManager>();

@@ -10,6 +10,7 @@ public class GameManager_GameSettings : Singleton<GameManager_GameSettings>
     [SerializeField] float accelerationForce;
     [SerializeField] float decelerationForce;
     [SerializeField] float hitDecelerationForce;
+    [SerializeField] float breakForce;
     [SerializeField] float reverseMaxKmH;
     [SerializeField] float steeringWheelSpeed;
     [SerializeField] float maxSteeringWheelRotation;
@@ -23,6 +24,8 @@ public class GameManager_GameSettings : Singleton<GameManager_GameSettings>
     public float GetDecelerationForce() => decelerationForce;
 
     public float GetHitDecelerationForce() => hitDecelerationForce;
+
+    public float GetBreakForce() => breakForce;
 
     public float GetReverseMaxKmH() => reverseMaxKmH;
 

@@ -46,6 +46,7 @@ public class PlayerInputHandler : MonoBehaviour
         accelerationForce = GameManager_GameSettings.Instance.GetAccelerationForce();
         decelerationForce = GameManager_GameSettings.Instance.GetDecelerationForce();
         hitDecelerationForce = GameManager_GameSettings.Instance.GetHitDecelerationForce() / 3.6f;
+        breakForce = GameManager_GameSettings.Instance.GetBreakForce();
         reverseMaxKmH = GameManager_GameSettings.Instance.GetReverseMaxKmH() / 3.6f;
         steeringWheelSpeed = GameManager_GameSettings.Instance.GetSteeringWheelSpeed();
         maxSteeringWheelRotation = GameManager_GameSettings.Instance.GetMaxSteeringWheelRotation();
@@ -60,7 +61,7 @@ public class PlayerInputHandler : MonoBehaviour
         HandleAcceleration();
         HandleDeceleration();
         HandleBreak();
-        // Hit deceleration only applies while the wheel checked below is on the "Radice" layer.
+        // Hit deceleration only applies while a wheel is on the "Radice" layer.
         if (WheelsOnRoot())
         {
             HandleHitDeceleration();
@@ -136,14 +137,9 @@ public class PlayerInputHandler : MonoBehaviour
     {
         for (int i = 0; i < carController.wheels.Length; i++)
         {
-            // Only the first wheel is ever tested, since both branches return on the first pass.
             if (carController.wheels[i].hit.collider != null && carController.wheels[i].hit.collider.gameObject.layer == LayerMask.NameToLayer("Radice"))
             {
                 return true;
-            }
-            else
-            {
-                return false;
             }
         }
 
@@ -277,7 +273,6 @@ public class PlayerInputHandler : MonoBehaviour
             return;
         }
 
-        // breakForce is never assigned in Start, so it stays at its default value.
         currentSpeed -= breakForce * Time.deltaTime;
 
         // Reverse speed is capped at the reverse maximum, converted to m/s in Start.
