@@ -3,9 +3,7 @@ using UnityAtoms.BaseAtoms;
 using UnityEngine;
 using UnityEngine.UI;
 
-/// <summary>
-/// What the host holds of the scene "Main" once it has built it.
-/// </summary>
+// What the host holds of the scene "Main" once it has built it.
 public class MainScene
 {
     public PlayerInputHandler car;
@@ -35,8 +33,5 @@ public class MainScene
     public SantinoHandler santino;
     public GameObject[] santini;
 
-    /// <summary>
-    /// A panel is seen while its content is active and not scaled down.
-    /// </summary>
-    public bool Shown(PanelID panelID) => contents[panelID].gameObject.activeSelf && contents[panelID].localScale.x > 0.5f;
+    public bool Shown(PanelID panelID) => contents[panelID].gameObject.activeSelf && contents[panelID].localScale.x == 1f;
 }

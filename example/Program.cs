@@ -9,7 +9,7 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using UnityEngine.UI;
 
-AudioSource voice = Scenes.BuildCredits(out Image[] pictures, out _).GetComponent<AudioSource>();
+AudioSource voice = Scenes.BuildCredits(out Image[] pictures).GetComponent<AudioSource>();
 string seen = "";
 for (Engine.Frame(0f); SceneManager.GetActiveScene().name != "Main"; Engine.Frame(0.5f))
 {
@@ -24,14 +24,11 @@ Console.WriteLine($"{Time.time,4} s scene {SceneManager.GetActiveScene().name} l
 MainScene main = Scenes.BuildMain();
 Engine.Frame(0f);
 Transform car = main.car.transform;
-string Driving() => $"{Vector3.Dot(main.body.velocity, car.forward) * 3.6f,3:0} km/h at {car.position} heading {car.localEulerAngles.y:0}, wheels on Radice {car.GetComponent<CarController>().wheels.Count(wheel => wheel.hit.collider?.gameObject.layer == LayerMask.NameToLayer("Radice"))}, needle {main.needle.localEulerAngles.z:0}, steering wheel {main.steeringWheel.localEulerAngles.z:0}, engine pitch {main.sounds[AudioID.Acceleration].pitch:0.00}, playing [{string.Join(", ", main.sounds.Keys.Where(audioID => main.sounds[audioID].isPlaying))}]";
+string Driving() => $"{Vector3.Dot(main.body.velocity, car.forward) * 3.6f,3:0} km/h at {car.position} heading {car.localEulerAngles.y:0}, needle {main.needle.localEulerAngles.z:0}, steering wheel {main.steeringWheel.localEulerAngles.z:0}, engine pitch {main.sounds[AudioID.Acceleration].pitch:0.00}, playing [{string.Join(", ", main.sounds.Keys.Where(audioID => main.sounds[audioID].isPlaying))}]";
 string Screen() => $"panels [{string.Join(", ", main.panels.Keys.Where(main.Shown))}], blocker {main.blocker.activeSelf}, time scale {Time.timeScale}, button scale {main.button.transform.localScale.x:0.00}, clicks {main.sounds[AudioID.Honk].oneShotsPlayed}, loading alpha {main.loadingImage.color.a:0.00}, bar {(main.loadingBar.gameObject.activeSelf ? main.loadingBar.fillAmount : "hidden")}";
 void Step(string action, float seconds, Func<string> view)
 {
-    for (int i = 0; i < Math.Round(seconds / 0.02f); i++)
-    {
-        Engine.Frame(0.02f);
-    }
+    Scenes.Run(seconds);
     Console.WriteLine($"{action,-26} {view()}");
 }
 
@@ -40,7 +37,7 @@ Step("throttle 3 s", 3f, Driving);
 Input.SetAxis("HorizontalP1", 1f);
 Step("steer right 1 s", 1f, Driving);
 Input.SetAxis("HorizontalP1", 0f);
-Step("on, onto the Radice patch", 2.5f, Driving);
+Step("straight on, onto Radice", 2.5f, Driving);
 Input.SetAxis("AccelerationP1", 0f);
 Input.PressButton("HonkP1");
 Step("honk pressed", 0.02f, Driving);
@@ -62,13 +59,8 @@ main.ui.OpenUIPanelButton(PanelID.Pause);
 Step("editor: Open Pause", 0f, Screen);
 main.ui.OpenUIPanelButton(PanelID.Victory);
 Step("editor: Open Victory", 0f, Screen);
-main.ui.CloseUIPanelButton(PanelID.Victory);
-Step("editor: Close Victory", 0f, Screen);
-main.openPanel.Raise(PanelID.Pause);
-main.openPanel.Raise(PanelID.Settings);
-Step("open Pause, then Settings", 0.26f, Screen);
 main.ui.CloseLastPanelButton();
-Step("editor: Close Last", 0.26f, Screen);
+Step("editor: Close Last", 0f, Screen);
 main.loadSceneCalled.Raise();
 Step("load scene called, 0.5 s", 0.5f, Screen);
 main.progress.Value = 0.6f;
@@ -80,10 +72,9 @@ main.santino.SetSantino(SantinoID.Santino2);
 Console.WriteLine($"{"SetSantino(Santino2)",-26} shown [{string.Join(", ", main.santini.Where(santino => santino.activeSelf).Select(santino => santino.name))}]");
 
 SceneField sceneField = new SceneField();
-Serialized.Set(sceneField, "_sceneAsset", new UnityEngine.Object { name = "Main" });
+Scenes.Set(sceneField, "_sceneAsset", new UnityEngine.Object { name = "Main" });
 foreach (object value in new object[] { sceneField, "no SceneField" })
 {
-    Console.Write($"{"SceneField drawer",-26} ");
+    Console.Write($"{"SceneField drawer, height " + new SceneFieldDrawer().GetPropertyHeight(new SerializedProperty(value), null),-26} ");
     new SceneFieldDrawer().OnGUI(new Rect(0f, 0f, 300f, 18f), new SerializedProperty(value), new GUIContent("Scene"));
-    Console.WriteLine($"{"",-26} height {new SceneFieldDrawer().GetPropertyHeight(new SerializedProperty(value), new GUIContent("Scene"))}");
 }

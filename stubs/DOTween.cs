@@ -1,5 +1,5 @@
-// Stand-in for DOTween (DG.Tweening): the tweens this project starts, each moving its value
-// linearly over its duration as Engine.Frame advances, on scaled time unless SetUpdate(true).
+// Stand-in for DOTween (DG.Tweening): each tween moves its value linearly over its duration as
+// Engine.Frame advances, on scaled time unless SetUpdate(true).
 using System;
 using System.Collections.Generic;
 using UnityEngine;

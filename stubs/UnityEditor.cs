@@ -1,6 +1,5 @@
-// Stand-in for the Unity editor (UnityEditor): the property-drawer calls of SceneFieldDrawer.
-// A SerializedProperty wraps a value the host hands in; EditorGUI writes what it draws to the
-// console, one line each, as "label: value".
+// Stand-in for the Unity editor (UnityEditor): a SerializedProperty wraps a value the host hands
+// in; EditorGUI writes what it draws to the console as "label: value".
 using System;
 using System.Reflection;
 using UnityEngine;

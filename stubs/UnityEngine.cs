@@ -1,7 +1,6 @@
-// Stand-in for the Unity engine (UnityEngine, UnityEngine.UI, UnityEngine.Events,
-// UnityEngine.SceneManagement): only the members this project calls, so that its scripts run
-// without Unity. Engine.Frame is the host's call that advances one frame; Input.SetAxis,
-// PressButton and ReleaseButton are the device.
+// Stand-in for the Unity engine (UnityEngine and its .UI, .Events, .SceneManagement): the members
+// this project calls. Engine.Frame is the host's call for one frame; Input.SetAxis, PressButton
+// and ReleaseButton are the device.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -51,8 +50,7 @@ namespace UnityEngine
         public static Vector3 up => new Vector3(0f, 1f, 0f);
         public static Vector3 forward => new Vector3(0f, 0f, 1f);
         public float sqrMagnitude => x * x + y * y + z * z;
-        public float magnitude => (float)Math.Sqrt(sqrMagnitude);
-        public Vector3 normalized => magnitude > 1e-5f ? this / magnitude : zero;
+        public Vector3 normalized => sqrMagnitude > 1e-10f ? this / (float)Math.Sqrt(sqrMagnitude) : zero;
         public static float Dot(Vector3 a, Vector3 b) => a.x * b.x + a.y * b.y + a.z * b.z;
         public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp(t, 0f, 1f);
         public static Vector3 operator +(Vector3 a, Vector3 b) => new Vector3(a.x + b.x, a.y + b.y, a.z + b.z);
@@ -100,7 +98,7 @@ namespace UnityEngine
     public static class Time
     {
         public static float timeScale = 1f;
-        public static float deltaTime, unscaledDeltaTime, time, unscaledTime;
+        public static float deltaTime, time, unscaledTime;
         public static int frameCount;
     }
 
@@ -192,16 +190,6 @@ namespace UnityEngine
             (component as MonoBehaviour)?.Call("Awake");
             return component;
         }
-
-        public T[] GetComponentsInChildren<T>()
-        {
-            if (!activeSelf)
-            {
-                return new T[0];
-            }
-
-            return components.OfType<T>().Concat(transform.children.SelectMany(child => child.gameObject.GetComponentsInChildren<T>())).ToArray();
-        }
     }
 
     public class Component : Object
@@ -210,7 +198,7 @@ namespace UnityEngine
         public Transform transform => gameObject.transform;
         public override string name { get => gameObject.name; set => gameObject.name = value; }
         public T GetComponent<T>() => gameObject.GetComponent<T>();
-        public T[] GetComponentsInChildren<T>() => gameObject.GetComponentsInChildren<T>();
+        public T[] GetComponentsInChildren<T>() => gameObject.activeSelf ? gameObject.components.OfType<T>().Concat(transform.children.SelectMany(child => child.GetComponentsInChildren<T>())).ToArray() : new T[0];
     }
 
     public class Behaviour : Component
@@ -226,18 +214,7 @@ namespace UnityEngine
         public void Invoke(string methodName, float time) => Engine.invokes.Add((this, methodName, Time.time + time));
 
         // Unity finds its messages by name, private or public.
-        internal void Call(string methodName)
-        {
-            for (Type type = GetType(); type != typeof(MonoBehaviour); type = type.BaseType)
-            {
-                MethodInfo method = type.GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly, Type.EmptyTypes);
-                if (method != null)
-                {
-                    method.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
-                    return;
-                }
-            }
-        }
+        internal void Call(string methodName) => GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes)?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, null, null);
     }
 
     public class Transform : Component
@@ -298,7 +275,6 @@ namespace UnityEngine
 
     public enum ForceMode
     {
-        Force,
         VelocityChange
     }
 
@@ -308,11 +284,12 @@ namespace UnityEngine
 
         public Vector3 velocity { get; set; }
         public Vector3 angularVelocity { get; set; }
-        public float mass { get; set; } = 1f;
         public float drag { get; set; }
         public float angularDrag { get; set; } = 0.05f;
-        public void AddForce(Vector3 force, ForceMode mode) => push += mode == ForceMode.VelocityChange ? force : force * (Time.deltaTime / mass);
-        public void AddRelativeTorque(Vector3 torque) => spin += transform.Direction(torque) * (Time.deltaTime / mass);
+        public void AddForce(Vector3 force, ForceMode mode) => push += force;
+
+        // Turns with a unit inertia about each axis.
+        public void AddRelativeTorque(Vector3 torque) => spin += transform.Direction(torque) * Time.deltaTime;
 
         internal void Step(float deltaTime)
         {
@@ -341,6 +318,7 @@ namespace UnityEngine
     public static class Physics
     {
         // Each collider is the box position +- localScale / 2; a box holding the origin is not hit.
+        // A zero direction component divides to infinities, which keep or drop the box as it should.
         public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
         {
             hitInfo = default;
@@ -354,11 +332,6 @@ namespace UnityEngine
                 {
                     inside &= origin[k] > min[k] && origin[k] < max[k];
                     float a = (min[k] - origin[k]) / direction[k], b = (max[k] - origin[k]) / direction[k];
-                    if (direction[k] == 0f)
-                    {
-                        a = origin[k] < min[k] || origin[k] > max[k] ? float.PositiveInfinity : float.NegativeInfinity;
-                        b = float.PositiveInfinity;
-                    }
                     near = Math.Max(near, Math.Min(a, b));
                     far = Math.Min(far, Math.Max(a, b));
                 }
@@ -385,7 +358,7 @@ namespace UnityEngine
         public float volume { get; set; } = 1f;
         public bool isPlaying { get; private set; }
 
-        // What the speaker has played as one-shots, for the host to hear.
+        // The one-shots the speaker has played.
         public int oneShotsPlayed { get; private set; }
 
         public void Play() => isPlaying = true;
@@ -431,9 +404,7 @@ namespace UnityEngine
         }
     }
 
-    /// <summary>
-    /// The host's side of the stand-in: what Unity's player loop does, one frame a call.
-    /// </summary>
+    // The host's side: what Unity's player loop does, one frame a call.
     public static class Engine
     {
         internal static readonly List<GameObject> objects = new List<GameObject>();
@@ -445,7 +416,6 @@ namespace UnityEngine
         public static void Frame(float seconds)
         {
             Time.frameCount++;
-            Time.unscaledDeltaTime = seconds;
             Time.deltaTime = seconds * Time.timeScale;
             Time.unscaledTime += seconds;
             Time.time += Time.deltaTime;

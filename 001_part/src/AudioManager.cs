@@ -26,10 +26,7 @@ public class AudioManager : Singleton<AudioManager>
         }
     }
 
-    public void Stop(AudioID audioID)
-    {
-        GetSource(audioID).Stop();
-    }
+    public void Stop(AudioID audioID) => GetSource(audioID).Stop();
 
     public void PlayOneShot(AudioID audioID)
     {

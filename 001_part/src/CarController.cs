@@ -1,8 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Casts a ray down from each wheel every physics step; a wheel whose hit has a collider is on
-/// the ground.
+/// Casts a ray down from each wheel every physics step, to find the ground under it.
 /// </summary>
 public class CarController : MonoBehaviour
 {

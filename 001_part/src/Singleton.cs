@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Keeps the one instance of T in the scene in Instance, from its Awake until its OnDestroy.
+/// Holds the scene's one T in Instance, from its Awake until its OnDestroy.
 /// </summary>
 public class Singleton<T> : MonoBehaviour where T : MonoBehaviour
 {
