@@ -1,14 +1,10 @@
-using System;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
-/// <summary>
-/// Each test starts from an empty scene, time running and no input, and may build "Main" as the
-/// example does.
-/// </summary>
+// Each test starts from an empty scene, time running and no input.
 public abstract class GameTest
 {
     protected GameTest()
@@ -25,11 +21,5 @@ public abstract class GameTest
         return main;
     }
 
-    protected static void Run(float seconds, float step = 0.02f)
-    {
-        for (int i = 0; i < Math.Round(seconds / step); i++)
-        {
-            Engine.Frame(step);
-        }
-    }
+    protected static void Run(float seconds, float step = 0.02f) => Scenes.Run(seconds, step);
 }
