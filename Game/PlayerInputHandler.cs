@@ -12,13 +12,13 @@ public class PlayerInputHandler : MonoBehaviour
     [Header("Audio")]
     public AudioSource accelerationSound;
 
-    float speedMaxKmH;
+    float speedMax;
     float steeringSpeed;
     float accelerationForce;
     float decelerationForce;
     float hitDecelerationForce;
     float breakForce;
-    float reverseMaxKmH;
+    float reverseMax;
     float steeringWheelSpeed;
     float maxSteeringWheelRotation;
 
@@ -41,13 +41,13 @@ public class PlayerInputHandler : MonoBehaviour
     {
         // Settings are given in km/h; dividing by 3.6 turns them into m/s, e.g. 90 km/h becomes
         // 25.
-        speedMaxKmH = GameManager_GameSettings.Instance.GetBaseSpeedMax() / 3.6f;
+        speedMax = GameManager_GameSettings.Instance.GetBaseSpeedMax() / 3.6f;
         steeringSpeed = GameManager_GameSettings.Instance.GetSteeringSpeed();
         accelerationForce = GameManager_GameSettings.Instance.GetAccelerationForce();
         decelerationForce = GameManager_GameSettings.Instance.GetDecelerationForce();
         hitDecelerationForce = GameManager_GameSettings.Instance.GetHitDecelerationForce() / 3.6f;
         breakForce = GameManager_GameSettings.Instance.GetBreakForce();
-        reverseMaxKmH = GameManager_GameSettings.Instance.GetReverseMaxKmH() / 3.6f;
+        reverseMax = GameManager_GameSettings.Instance.GetReverseMaxKmH() / 3.6f;
         steeringWheelSpeed = GameManager_GameSettings.Instance.GetSteeringWheelSpeed();
         maxSteeringWheelRotation = GameManager_GameSettings.Instance.GetMaxSteeringWheelRotation();
     }
@@ -202,9 +202,9 @@ public class PlayerInputHandler : MonoBehaviour
             currentSpeed += accelerationForce * accelerationInput * Time.deltaTime;
         }
 
-        if (currentSpeed > speedMaxKmH)
+        if (currentSpeed > speedMax)
         {
-            currentSpeed = speedMaxKmH;
+            currentSpeed = speedMax;
         }
 
         if (speedometer != null)
@@ -276,9 +276,9 @@ public class PlayerInputHandler : MonoBehaviour
         currentSpeed -= breakForce * Time.deltaTime;
 
         // Reverse speed is capped at the reverse maximum, converted to m/s in Start.
-        if (currentSpeed < -reverseMaxKmH)
+        if (currentSpeed < -reverseMax)
         {
-            currentSpeed = -reverseMaxKmH;
+            currentSpeed = -reverseMax;
         }
     }
     #endregion
